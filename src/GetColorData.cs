@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class GetColorData : MonoBehaviour
+{
+
+    public string colordata;
+    public Color nowColor;
+    [ContextMenu("获取颜色")]
+    public void GetColor()
+    {
+        // Converts the color to 0–255 integers with alpha fixed at 255; e.g. r 0.5 gives 127.
+        Color newcolor = nowColor;
+        colordata = string.Empty;
+        colordata +=(int)(newcolor.r * 255)+",";
+        colordata += (int)(newcolor.g * 255) + ",";
+        colordata += (int)(newcolor.b * 255) + ",";
+        colordata += 255;
+    }
+}
