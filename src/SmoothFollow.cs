@@ -471,3 +471,16 @@ public class SmoothFollow : MonoBehaviour {
     }
 
 }
+
+public enum SmoothFollowUpdateType
+{
+    Update,
+    LateUpdate,
+    FixedUpdate
+}
+
+public enum CameraMotionType
+{
+    FixAngleMode,
+    AxleSingleLerpMode
+}
