@@ -1,13 +1,12 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-/// <summary>
-/// Builds the scenes the example knows (Cover, LevelSelect, Loading, Level) as the scene would hold
-/// them, when the engine stand-in loads one: objects, components and the fields set in the inspector.
-/// Any other scene is only reported.
-/// </summary>
+// Builds the scenes the example knows (Cover, LevelSelect, Loading, Level) as the scene would hold
+// them, when the engine stand-in loads one: objects, components and the fields set in the inspector.
+// Any other scene is only reported.
 public static class Scenes
 {
     public static void Register()
@@ -16,23 +15,20 @@ public static class Scenes
         SceneManager.sceneLoaded += Build;
     }
 
+    private static Dictionary<string, Action> builders = new Dictionary<string, Action>
+    {
+        { "Cover", BuildCover },
+        { "LevelSelect", BuildLevelSelect },
+        { "Loading", () => Add<Loading>("Loading") },
+        { "Level", BuildLevel }
+    };
+
     private static void Build(Scene scene)
     {
         Debug.Log("Scene loaded: " + scene.name);
-        switch (scene.name)
+        if (builders.ContainsKey(scene.name))
         {
-            case "Cover":
-                BuildCover();
-                break;
-            case "LevelSelect":
-                BuildLevelSelect();
-                break;
-            case "Loading":
-                Add<Loading>("Loading");
-                break;
-            case "Level":
-                BuildLevel();
-                break;
+            builders[scene.name]();
         }
     }
 
@@ -43,7 +39,7 @@ public static class Scenes
         cover.nomalFreemodeImage = Add<Image>("NormalFreemodeImage").gameObject;
         Panel("CoverPanel", "Cover", false, "Bus Parking");
         Panel("SettingPanel", "Setting", false, "Settings");
-        Panel("FreeModePanel", "FreeModePanel", false, "Win more stars to unlock free mode");
+        Panel("FreeModePanel", "FreeModePanel", false, "Win stars to open free mode");
     }
 
     private static void BuildLevelSelect()
@@ -67,10 +63,10 @@ public static class Scenes
         select.LockFreemodeImage = Add<Image>("LockFreemodeImage").gameObject;
         select.redIcon = Add<Image>("RedIcon");
         select.tipText = Add<Text>("TipText");
-        select.tipTexts = new[] { "Free mode is open: drive anywhere!", "Win stars to open free mode" };
+        select.tipTexts = new[] { "Free mode is open", "Win stars to open free mode" };
         select.iconUiTween = Panel("IconButton", "iconButton", true, "Free mode");
-        Panel("TaskPanel", "TaskPanel", true, "Park the bus at every stop");
-        Panel("FreeModeTip", "LevelSceneFreeModeTip", false, "Free mode: no stops, no timer");
+        Panel("TaskPanel", "TaskPanel", true, "Park at every stop");
+        Panel("FreeModeTip", "LevelSceneFreeModeTip", false, "Drive anywhere");
         Coins coins = Add<Coins>("Coins");
         coins.text = Add<Text>("CoinsText", coins.transform);
         BuyCashButton buy = Add<BuyCashButton>("BuyCashButton");
@@ -94,7 +90,6 @@ public static class Scenes
         }
         BusRoadInfo station = Add<BusRoadInfo>("Station");
         station.list = new[] { Point("Boarding1", station.transform, new Vector3(0, 0, 4)), Point("Boarding2", station.transform, new Vector3(0, 0, 2)) };
-        station.getOffPointList = new[] { Point("GetOff1", station.transform, new Vector3(2, 0, 2)) };
         PeoplePositions positions = Add<PeoplePositions>("PeoplePositions");
         for (int i = 1; i <= 3; i++)
         {
@@ -138,7 +133,7 @@ public static class Scenes
         fresh.AddListener(() => freshText.text = "Refreshed " + ++count + " times");
         Add<FreshIgnoreTimeScale>("Fresh").freshFuns.Add(fresh);
         Add<GetColorData>("ColorData").nowColor = new Color(1, 0.5f, 0.25f, 1);
-        Add<CameraSpcData>("CameraSpcData").list = new[] { "Far", "Near" };
+        Add<CameraSpcData>("CameraSpcData");
         Panel("OpenBusDoor", "OpenBusDoor", false, "Doors open");
         Panel("OpenBusDoor2", "OpenBusDoor2", true, "Park at the stop");
     }

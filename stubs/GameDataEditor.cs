@@ -7,9 +7,7 @@ using System.Text.Json;
 
 namespace GameDataEditor;
 
-/// <summary>
-/// A data class filled from one item; Key is the item's name.
-/// </summary>
+// A data class filled from one item; Key is the item's name.
 public class GDEData
 {
     public string Key;

@@ -9,33 +9,24 @@ namespace UnityEngine;
 
 public static class Engine
 {
-    internal class Invocation
-    {
-        public MonoBehaviour owner;
-        public string method;
-        public float due;
-        public float rate;
-    }
-
+    // A coroutine, or an Invoke run as one (invoked names the method).
     internal class Routine
     {
         public MonoBehaviour owner;
         public IEnumerator body;
+        public string invoked;
         public float until;
         public int frame;
     }
 
-    internal static List<Object> destroyQueue = new List<Object>();
-    internal static List<Invocation> invocations = new List<Invocation>();
+    internal static List<GameObject> destroyQueue = new List<GameObject>();
     internal static List<Routine> routines = new List<Routine>();
     private static float fixedTime;
     private static int frame;
 
-    /// <summary>
-    /// Each frame: Start for scripts not yet started, FixedUpdate and the Rigidbody moves at each
-    /// fixedDeltaTime step of scaled time, Update, due Invokes and coroutines, LateUpdate, then the
-    /// frame's Destroys. Only enabled scripts of objects active in the hierarchy are called.
-    /// </summary>
+    // Each frame: Start for scripts not yet started, FixedUpdate and the Rigidbody moves at each
+    // fixedDeltaTime step of scaled time, Update, due Invokes and coroutines, LateUpdate, then the
+    // frame's Destroys. Only enabled scripts of objects active in the hierarchy are called.
     public static void Run(int frames, float delta)
     {
         for (int f = 0; f < frames; f++)
@@ -60,25 +51,9 @@ public static class Engine
                 Time.inFixedStep = false;
             }
             Send("Update");
-            foreach (Invocation invocation in invocations.ToList())
+            foreach (Routine routine in routines.ToList().Where(routines.Contains))
             {
-                if (!invocation.owner)
-                {
-                    invocations.Remove(invocation);
-                }
-                else if (Time.time >= invocation.due && invocations.Contains(invocation))
-                {
-                    invocation.due += invocation.rate;
-                    if (invocation.rate <= 0)
-                    {
-                        invocations.Remove(invocation);
-                    }
-                    Messages.Call(invocation.owner, invocation.method);
-                }
-            }
-            foreach (Routine routine in routines.ToList())
-            {
-                if (!routine.owner || !routine.owner.gameObject.activeInHierarchy)
+                if (!routine.owner || routine.invoked == null && !routine.owner.gameObject.activeInHierarchy)
                 {
                     routines.Remove(routine);
                 }
@@ -88,7 +63,7 @@ public static class Engine
                 }
             }
             Send("LateUpdate");
-            foreach (Object obj in destroyQueue.ToList())
+            foreach (GameObject obj in destroyQueue.ToList())
             {
                 DestroyNow(obj);
             }
@@ -109,10 +84,8 @@ public static class Engine
         }
     }
 
-    /// <summary>
-    /// Runs a coroutine on to its next yield: WaitForSeconds waits that long in scaled time,
-    /// anything else waits for the next frame.
-    /// </summary>
+    // Runs a coroutine on to its next yield: WaitForSeconds waits that long in scaled time, anything
+    // else waits for the next frame.
     internal static void Step(Routine routine)
     {
         routine.frame = frame;
@@ -125,16 +98,8 @@ public static class Engine
         routine.until = wait == null ? 0 : Time.time + wait.seconds;
     }
 
-    internal static void DestroyNow(Object obj)
+    internal static void DestroyNow(GameObject gameObject)
     {
-        GameObject gameObject = obj as GameObject;
-        if (gameObject == null)
-        {
-            Component component = (Component)obj;
-            component.destroyed = true;
-            component.gameObject.components.Remove(component);
-            return;
-        }
         foreach (GameObject g in gameObject.Tree().ToList())
         {
             g.destroyed = true;

@@ -56,28 +56,15 @@ public struct Vector3
     }
 
     public override string ToString() => "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")";
-
-    internal N.Vector3 ToNumerics() => new N.Vector3(x, y, z);
 }
 
 public struct Quaternion
 {
     public static readonly Quaternion identity = new Quaternion(N.Quaternion.Identity);
 
-    public float x;
-    public float y;
-    public float z;
-    public float w;
+    private N.Quaternion q;
 
-    private Quaternion(N.Quaternion q)
-    {
-        x = q.X;
-        y = q.Y;
-        z = q.Z;
-        w = q.W;
-    }
-
-    private N.Quaternion ToNumerics() => new N.Quaternion(x, y, z, w);
+    private Quaternion(N.Quaternion q) => this.q = q;
 
     public static Quaternion Euler(Vector3 euler)
     {
@@ -88,51 +75,42 @@ public struct Quaternion
     {
         get
         {
-            float sinX = Mathf.Clamp(2 * (w * x - y * z), -1, 1);
-            float ey = (float)Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
-            float ez = (float)Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+            float sinX = Mathf.Clamp(2 * (q.W * q.X - q.Y * q.Z), -1, 1);
+            float ey = MathF.Atan2(2 * (q.X * q.Z + q.W * q.Y), 1 - 2 * (q.X * q.X + q.Y * q.Y));
+            float ez = MathF.Atan2(2 * (q.X * q.Y + q.W * q.Z), 1 - 2 * (q.X * q.X + q.Z * q.Z));
             if (Math.Abs(sinX) > 0.9999f)
             {
-                ey = (float)Math.Atan2(2 * (w * y - x * z), 1 - 2 * (y * y + z * z));
+                ey = MathF.Atan2(2 * (q.W * q.Y - q.X * q.Z), 1 - 2 * (q.Y * q.Y + q.Z * q.Z));
                 ez = 0;
             }
-            return new Vector3(Degrees((float)Math.Asin(sinX)), Degrees(ey), Degrees(ez));
+            return new Vector3(Degrees(MathF.Asin(sinX)), Degrees(ey), Degrees(ez));
         }
     }
 
     private static float Degrees(float radians) => ((radians / Mathf.Deg2Rad) % 360 + 360) % 360;
 
-    public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(a.ToNumerics() * b.ToNumerics());
+    public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(a.q * b.q);
 
     public static Vector3 operator *(Quaternion q, Vector3 v)
     {
-        N.Vector3 r = N.Vector3.Transform(v.ToNumerics(), q.ToNumerics());
+        N.Vector3 r = N.Vector3.Transform(new N.Vector3(v.x, v.y, v.z), q.q);
         return new Vector3(r.X, r.Y, r.Z);
     }
 
-    public static Quaternion Inverse(Quaternion q) => new Quaternion(N.Quaternion.Inverse(q.ToNumerics()));
-
-    public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-    {
-        return new Quaternion(N.Quaternion.Lerp(a.ToNumerics(), b.ToNumerics(), Mathf.Clamp(t, 0, 1)));
-    }
+    public static Quaternion Inverse(Quaternion q) => new Quaternion(N.Quaternion.Inverse(q.q));
+    public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => new Quaternion(N.Quaternion.Lerp(a.q, b.q, Mathf.Clamp(t, 0, 1)));
 
     public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
     {
-        float dot = Math.Min(Math.Abs(N.Quaternion.Dot(from.ToNumerics(), to.ToNumerics())), 1);
-        float angle = (float)Math.Acos(dot) * 2 / Mathf.Deg2Rad;
-        return angle == 0 ? to : new Quaternion(N.Quaternion.Slerp(from.ToNumerics(), to.ToNumerics(), Math.Min(1, maxDegreesDelta / angle)));
+        float angle = MathF.Acos(Math.Min(Math.Abs(N.Quaternion.Dot(from.q, to.q)), 1)) * 2 / Mathf.Deg2Rad;
+        return angle == 0 ? to : new Quaternion(N.Quaternion.Slerp(from.q, to.q, Math.Min(1, maxDegreesDelta / angle)));
     }
 
     // Looks along forward with the world up kept up.
     public static Quaternion LookRotation(Vector3 forward)
     {
         float length = forward.magnitude;
-        if (length == 0)
-        {
-            return identity;
-        }
-        return Euler(new Vector3((float)-Math.Asin(forward.y / length) / Mathf.Deg2Rad, (float)Math.Atan2(forward.x, forward.z) / Mathf.Deg2Rad, 0));
+        return length == 0 ? identity : Euler(new Vector3(-MathF.Asin(forward.y / length) / Mathf.Deg2Rad, MathF.Atan2(forward.x, forward.z) / Mathf.Deg2Rad, 0));
     }
 }
 

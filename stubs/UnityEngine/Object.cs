@@ -21,8 +21,8 @@ public class Object
     public override bool Equals(object other) => base.Equals(other);
     public override int GetHashCode() => base.GetHashCode();
 
-    // Destroys at the end of the frame; a GameObject takes its children with it.
-    public static void Destroy(Object obj) => Engine.destroyQueue.Add(obj);
+    // Destroys the object and its children at the end of the frame.
+    public static void Destroy(GameObject obj) => Engine.destroyQueue.Add(obj);
 
     public static void DontDestroyOnLoad(Object obj) => (obj as GameObject ?? ((Component)obj).gameObject).kept = true;
 
@@ -31,10 +31,8 @@ public class Object
         return GameObject.all.Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
     }
 
-    /// <summary>
-    /// Clones the hierarchy and its components' fields; references into the original hierarchy
-    /// point at the clone's own objects. Awake runs once the clone is active.
-    /// </summary>
+    // Clones the hierarchy and its components' fields; references into the original hierarchy
+    // point at the clone's own objects. Awake runs once the clone is active.
     public static GameObject Instantiate(GameObject original, Transform parent = null)
     {
         Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -189,20 +187,27 @@ public class Behaviour : Component
 public class MonoBehaviour : Behaviour
 {
     public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
+    public void InvokeRepeating(string methodName, float time, float repeatRate) => Run(Repeat(methodName, time, repeatRate), methodName);
+    public void CancelInvoke(string methodName) => Engine.routines.RemoveAll(r => r.owner == this && r.invoked == methodName);
+    public void StartCoroutine(IEnumerator routine) => Run(routine, null);
 
-    public void InvokeRepeating(string methodName, float time, float repeatRate)
+    // Runs the routine to its first yield at once; the frame loop goes on with it.
+    private void Run(IEnumerator routine, string invoked)
     {
-        Engine.invocations.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
-    }
-
-    public void CancelInvoke(string methodName) => Engine.invocations.RemoveAll(i => i.owner == this && i.method == methodName);
-
-    // Runs the coroutine to its first yield at once; the frame loop goes on with it.
-    public void StartCoroutine(IEnumerator routine)
-    {
-        Engine.Routine started = new Engine.Routine { owner = this, body = routine };
+        Engine.Routine started = new Engine.Routine { owner = this, body = routine, invoked = invoked };
         Engine.routines.Add(started);
         Engine.Step(started);
+    }
+
+    private IEnumerator Repeat(string methodName, float time, float repeatRate)
+    {
+        yield return new WaitForSeconds(time);
+        do
+        {
+            Messages.Call(this, methodName);
+            yield return new WaitForSeconds(repeatRate);
+        }
+        while (repeatRate > 0);
     }
 }
 

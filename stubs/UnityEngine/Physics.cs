@@ -20,9 +20,7 @@ public class Camera : Behaviour
 {
 }
 
-/// <summary>
-/// An axis-aligned box of this size, centred on its transform.
-/// </summary>
+// An axis-aligned box of this size, centred on its transform.
 public class BoxCollider : Component
 {
     public Vector3 size = Vector3.one;
@@ -50,9 +48,7 @@ public struct RaycastHit
 
 public static class Physics
 {
-    /// <summary>
-    /// The nearest hit along the segment on a box whose layer is in the mask.
-    /// </summary>
+    // The nearest hit along the segment on a box whose layer is in the mask.
     public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
     {
         float nearest = float.MaxValue;

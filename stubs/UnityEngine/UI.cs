@@ -69,9 +69,7 @@ namespace UnityEngine.SceneManagement
     {
         private static Scene active;
 
-        /// <summary>
-        /// Raised once the old scene is gone; the host builds the new scene's objects here.
-        /// </summary>
+        // Raised once the old scene is gone; the host builds the new scene's objects here.
         public static event Action<Scene> sceneLoaded;
 
         public static Scene GetActiveScene()
@@ -79,9 +77,7 @@ namespace UnityEngine.SceneManagement
             return active;
         }
 
-        /// <summary>
-        /// Destroys every object that DontDestroyOnLoad does not keep, then makes the scene active.
-        /// </summary>
+        // Destroys every object that DontDestroyOnLoad does not keep, then makes the scene active.
         public static void LoadScene(string sceneName)
         {
             foreach (GameObject obj in GameObject.all.Where(g => g.transform.parent == null && !g.kept).ToList())
