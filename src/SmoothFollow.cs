@@ -171,8 +171,8 @@ public class SmoothFollow : MonoBehaviour {
         Invoke("FadeChange2",ftime);
     }
     /// <summary>
-    /// Stores a copy of cdata; if that preset is active, the live data becomes the stored preset,
-    /// so later runtime edits will change it.
+    /// Stores a copy of cdata; if that preset is active, the live data becomes a copy of it, so
+    /// later runtime edits leave the stored preset alone.
     /// </summary>
     public void OverrideCamera(SmoothFollowData cdata)
     {
@@ -183,7 +183,7 @@ public class SmoothFollow : MonoBehaviour {
                 cameraList[a] = cdata.Copy();
                 if (nowFollowData.name == cameraList[a].name)
                 {
-                    nowFollowData = cameraList[a];
+                    nowFollowData = cameraList[a].Copy();
                 }
                 Debug.Log("Override:" + cdata.name);
                 return;

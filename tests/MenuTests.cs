@@ -16,6 +16,8 @@ public class MenuTests : GameTest
         Assert.True(Shown("SettingPanel"));
         Send("Cover", "OnCloseSetting");
         Assert.False(Shown("SettingPanel"));
+        Send("Cover", "OnSetting");
+        Assert.True(Shown("SettingPanel"));
     }
 
     [Fact]
