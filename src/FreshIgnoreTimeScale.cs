@@ -46,7 +46,7 @@ public class FreshIgnoreTimeScale : MonoBehaviour
 
 			_fun();
 
-        },true);
+        },true).SetLink(gameObject);
     }
     void excuteEvent(CustomEvent _event)
     {

@@ -217,6 +217,11 @@ public class SmoothFollow : MonoBehaviour {
         {
             nowFollowData = data.Copy();
             oldDistance = nowFollowData.distance;
+            if (nextTarget != null)
+            {
+                target = nextTarget;
+                nextTarget = null;
+            }
             // Three instant updates snap the rig onto the target, and the want values are then
             // seeded from the result so smoothing starts from the snapped pose.
             if (smooth == false)
@@ -229,11 +234,6 @@ public class SmoothFollow : MonoBehaviour {
                 wantPosition =transform.FindChild("AnchorPoint").transform.localPosition;
             }
 
-            if (nextTarget != null)
-            {
-                target = nextTarget;
-                nextTarget = null;
-            }
             Debug.Log("changeto" + nowFollowData.name);
             if(OnChangeCamera!=null)
             {
@@ -453,8 +453,11 @@ public class SmoothFollow : MonoBehaviour {
         {
             UpdateCamera();
         }
-        // Skips the speed update when deltaTime is zero, so there is no division by zero; this
-        // requires target to be set.
+        if (!target)
+        {
+            return;
+        }
+        // Skips the speed update when deltaTime is zero, so there is no division by zero.
         if (Time.deltaTime != 0)
         {
             targetSpeed = (target.position - oldSpeed) / Time.deltaTime;

@@ -65,6 +65,9 @@ public class Tween
         return this;
     }
 
+    // Killed once the object is destroyed, as a tween whose target is destroyed is.
+    public Tween SetLink(GameObject gameObject) => SetTarget(gameObject);
+
     // A tween whose target is destroyed is killed.
     internal void Advance()
     {

@@ -71,8 +71,9 @@ public class CameraTests : GameTest
         follow.OnChangeCamera += (target, data) => changed = target;
         follow.ChangeTargetAtNext(car);
         Assert.Equal(bus, follow.target);
-        follow.ChangeCameraByName("Far");
+        follow.ChangeCameraByName("Far", false);
         Assert.Equal(car, changed);
+        Assert.Equal(car.position, follow.transform.position);
         follow.OnChangeTarget += (target, data) => changed = target;
         follow.ChangeTargetNow(bus);
         Assert.Equal(bus, changed);

@@ -47,6 +47,9 @@ public class ToolTests : GameTest
         Time.timeScale = 0;
         Seconds(2);
         Assert.Equal(4, calls);
+        Object.Destroy(GameObject.Find("Fresh"));
+        Seconds(2);
+        Assert.Equal(4, calls);
     }
 
     [Fact]
