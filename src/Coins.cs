@@ -12,7 +12,7 @@ public class Coins : MonoBehaviour
 	{
 	}
 
-    private void FreashCoins()
+    private void FreshCoins()
     {
         text.text = string.Empty + Main.Sington().GetUserData().money;
     }
@@ -31,7 +31,7 @@ public class Coins : MonoBehaviour
         if (time >= this.RefreshDuration)
         {
             time = 0;
-            this.FreashCoins();
+            this.FreshCoins();
 
         }
     }

@@ -28,7 +28,7 @@ public class FreshIgnoreTimeScale : MonoBehaviour
             {
                 
                 CustomEvent eve = _event;
-				fresh(freshTimeInterval, ()=>{ excuteEvent(eve);});
+				fresh(freshTimeInterval, ()=>{ executeEvent(eve);});
             }
 
         }
@@ -48,7 +48,7 @@ public class FreshIgnoreTimeScale : MonoBehaviour
 
         },true).SetLink(gameObject);
     }
-    void excuteEvent(CustomEvent _event)
+    void executeEvent(CustomEvent _event)
     {
         _event.Invoke();
     }

@@ -22,14 +22,14 @@ public class LevelSelect : MonoBehaviour {
     public UITween iconUiTween;
 	void Start () 
     {
-        RreshModeState();
+        FreshModeState();
         CheckFreeModeIsUnlock();
         List<string> listkey = new List<string>();
         List<string> levelkeys = Main.Sington().GetKeysBySchema("LevelData");
         foreach (var item in levelkeys)
         {
             GDELevelDataData level;
-            Main.Sington().GetGameDate().TryGetCustom(item, out level);
+            Main.Sington().GetGameData().TryGetCustom(item, out level);
             listkey.Add(item);
         }
         // One icon per key, in key order, so listkey[i] matches objs[i].
@@ -37,7 +37,7 @@ public class LevelSelect : MonoBehaviour {
         for (int i = 0; i < objs.Count; i++)
         {
             GDELevelDataData data;
-            Main.Sington().GetGameDate().TryGetCustom(listkey[i], out data);
+            Main.Sington().GetGameData().TryGetCustom(listkey[i], out data);
             // Drops the first five characters of the key and parses the rest. A key ending in "12"
             // gives level 12. Any non-numeric remainder throws.
             objs[i].GetComponent<LevelIcon>().level = int.Parse(data.Key.Remove(0, 5)); ;
@@ -129,7 +129,7 @@ public class LevelSelect : MonoBehaviour {
     }
 
 
-    public void RreshModeState()
+    public void FreshModeState()
     {
         if(ModeInfo.GetSington().UnlockFreeMode())
         {

@@ -36,7 +36,7 @@ public class Main
         return gameData.GetKeysBySchema(schema);
     }
 
-    public GDEDataManager GetGameDate()
+    public GDEDataManager GetGameData()
     {
         return gameData;
     }

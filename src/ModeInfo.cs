@@ -36,7 +36,7 @@ public class ModeInfo
         foreach (string key in Main.Sington().GetKeysBySchema("LevelData"))
         {
             GDELevelDataData level;
-            Main.Sington().GetGameDate().TryGetCustom(key, out level);
+            Main.Sington().GetGameData().TryGetCustom(key, out level);
             stars += level.nowStars;
         }
         return stars;

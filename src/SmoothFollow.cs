@@ -150,7 +150,7 @@ public class SmoothFollow : MonoBehaviour {
     /// <summary>
     /// Replaces every preset with that name by the given instance itself, without copying it.
     /// </summary>
-    public void FreashCameraData(string getCameraName,SmoothFollowData newData)
+    public void FreshCameraData(string getCameraName,SmoothFollowData newData)
     {
         for (int a = 0; a < cameraList.Count; a++)
         {
@@ -251,18 +251,18 @@ public class SmoothFollow : MonoBehaviour {
     /// <param name="duration">Duration.持续时间</param>
     /// <param name="strength">Strength.震动强度,参考值1</param>
     /// <param name="vibrato">Vibrato.震动时每次停留帧数,参考值10</param>
-    /// <param name="randmness">Randmness.震动方向随机度,参考值90</param>
+    /// <param name="randomness">Randomness.震动方向随机度,参考值90</param>
     /// <param name="snapping">If set to <c>true</c> snapping.</param>
     private bool isShaking;
     /// <summary>
     /// Ignored while a shake is running or when the active preset has useShake off; AnchorPoint
     /// must already be found by UpdateCamera.
     /// </summary>
-    public void ShakeCamera(float duration, float strength = 1, int vibrato = 10, float randmness = 90, bool snapping = false)
+    public void ShakeCamera(float duration, float strength = 1, int vibrato = 10, float randomness = 90, bool snapping = false)
     {
         if (isShaking == false &&nowFollowData.useShake)
         {
-            AnchorPoint.GetComponentInChildren<Camera>().transform.DOShakePosition(duration, strength, vibrato, randmness, snapping).OnComplete(ShakeOver);
+            AnchorPoint.GetComponentInChildren<Camera>().transform.DOShakePosition(duration, strength, vibrato, randomness, snapping).OnComplete(ShakeOver);
             isShaking = true;
             Debug.Log("Shake");
         }

@@ -88,7 +88,7 @@ public class CameraTests : GameTest
         Assert.InRange(follow.nowFollowData.angleOffset.y, 9.9f, 10.1f);
         Assert.InRange(follow.nowFollowData.positionOffset.y, 3.9f, 4.1f);
         Assert.Equal(Vector3.zero, follow.ReturnCamera("Far").angleOffset);
-        follow.FreashCameraData("Near", far);
+        follow.FreshCameraData("Near", far);
         Assert.Same(far, follow.cameraList[1]);
     }
 
