@@ -9,11 +9,10 @@ public class GetColorData : MonoBehaviour
     public void GetColor()
     {
         // Converts the color to 0–255 integers with alpha fixed at 255; e.g. r 0.5 gives 127.
-        Color newcolor = nowColor;
         colordata = string.Empty;
-        colordata +=(int)(newcolor.r * 255)+",";
-        colordata += (int)(newcolor.g * 255) + ",";
-        colordata += (int)(newcolor.b * 255) + ",";
+        colordata +=(int)(nowColor.r * 255)+",";
+        colordata += (int)(nowColor.g * 255) + ",";
+        colordata += (int)(nowColor.b * 255) + ",";
         colordata += 255;
     }
 }

@@ -40,7 +40,7 @@ public class LevelSelect : MonoBehaviour {
             Main.Sington().GetGameData().TryGetCustom(listkey[i], out data);
             // Drops the first five characters of the key and parses the rest. A key ending in "12"
             // gives level 12. Any non-numeric remainder throws.
-            objs[i].GetComponent<LevelIcon>().level = int.Parse(data.Key.Remove(0, 5)); ;
+            objs[i].GetComponent<LevelIcon>().level = int.Parse(data.Key.Remove(0, 5));
             objs[i].GetComponent<LevelIcon>().starCount = data.nowStars;
             if (data.isunlcok == false)
             {

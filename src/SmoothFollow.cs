@@ -389,7 +389,7 @@ public class SmoothFollow : MonoBehaviour {
         if (nowFollowData.isDetectWall)
         {
             RaycastHit hi;
-            if (Physics.Linecast(transform.position, AnchorPoint.position, out hi, (int)nowFollowData.cullLayer))
+            if (Physics.Linecast(transform.position, AnchorPoint.position, out hi, nowFollowData.cullLayer))
             {
                 nowFollowData.distance = Vector3.Distance(transform.position, hi.point);
             }
