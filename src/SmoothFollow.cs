@@ -104,10 +104,9 @@ public class SmoothFollow : MonoBehaviour {
 
 
     /// <summary>
-    /// Holds the target's position from the previous Update, not a speed; targetSpeed is derived
-    /// from it.
+    /// The target's position at the previous Update; targetSpeed is derived from it.
     /// </summary>
-    private Vector3 oldSpeed = Vector3.zero;
+    private Vector3 oldTargetPosition = Vector3.zero;
 
     public Vector3 targetSpeed=Vector3.zero;
     private void Start()
@@ -460,10 +459,10 @@ public class SmoothFollow : MonoBehaviour {
         // Skips the speed update when deltaTime is zero, so there is no division by zero.
         if (Time.deltaTime != 0)
         {
-            targetSpeed = (target.position - oldSpeed) / Time.deltaTime;
+            targetSpeed = (target.position - oldTargetPosition) / Time.deltaTime;
         }
 
-        oldSpeed = target.position;
+        oldTargetPosition = target.position;
     }
     void FixedUpdate()
     {
