@@ -10,7 +10,7 @@ public class RemoveAdButton : MonoBehaviour, IPointerUpHandler {
         if (SDKManager.Instance().isAdmobInterstitialOpen == false)
         {
             // Grey means disabled. OnPointerUp checks the same flag and ignores taps.
-            GetComponent<Image>().color = new Color(0.5f, 0.5f, 0.5f, 1);
+            GetComponent<Image>().color = Color.grey;
         }
     }
 

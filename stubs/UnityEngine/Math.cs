@@ -143,6 +143,8 @@ public struct Color
         this.b = b;
         this.a = a;
     }
+
+    public static Color grey => new Color(0.5f, 0.5f, 0.5f, 1);
 }
 
 public static class Random
